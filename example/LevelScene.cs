@@ -11,6 +11,7 @@ using UnityEngine.UI;
 public class LevelScene
 {
     public const float frameTime = 0.1f;
+    // Forest_friendgunsurvival never completes: it is stopped here, after its "Wave 3"
     public const float timeLimit = 2100.0f;
 
     // Every level in play order, with the N of its "Level N" banner; the survival level has none
@@ -129,7 +130,7 @@ public class LevelScene
     /// <summary>
     /// Plays frames until "Level Completed", or until the game time reaches the limit.
     /// </summary>
-    public void Play(float limit = timeLimit)
+    public void Play()
     {
         Print(level.GetType().Name + ": level " + level.levelNumber + (level.cityLevel ? " of the city" : " of the forest"));
         do
@@ -139,7 +140,7 @@ public class LevelScene
             Shoot();
             Watch();
         }
-        while (!completed && Time.time < limit);
+        while (!completed && Time.time < timeLimit);
 
         Print((completed ? "level ended" : "stopped at the time limit") + "; progress: " + Progress("ForestLevelsCompleted") + ", " + Progress("CityLevelsCompleted"));
     }
