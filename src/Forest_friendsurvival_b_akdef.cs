@@ -164,6 +164,7 @@ public class Forest_friendsurvival_b_akdef : LEVELCNTRL
 					}
 	
 					enemiesNumb += maxEnemies;
+					phase = 0;
 					
 					if (wave == waveFinal)
 					{

@@ -266,10 +266,10 @@ public class Forest_uphillSniperHunt : LEVELCNTRL
             case 7:
             {
                 stage = 2;
-                ManageEnemies();
-                // No wait is set at the last waypoint; wave is reset after the call, once stage 2
-                // has used its value.
+                // No wait is set at the last waypoint; wave is reset before the call, so stage 2
+                // starts with its first wave.
                 wave = 0;
+                ManageEnemies();
             }
             break;
 		}

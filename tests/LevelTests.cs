@@ -74,6 +74,17 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
+    public void AkdefRefillsEachWaveOfWave3()
+    {
+        LevelScene scene = Play("Forest_friendsurvival_b_akdef");
+
+        // Each of its two waves brings five enemies and ten refills
+        int wave3 = IndexOf(scene.lines, "banner: Wave 3");
+        int finalWave = IndexOf(scene.lines, "banner: Final wave");
+        Assert.Equal(2, CountBetween(scene.lines, "wave cleared: 15 spawned", wave3, finalWave));
+    }
+
+    [Fact]
     public void GrouphuntSpawnsTheFinalWave40To80UnitsAway()
     {
         LevelScene scene = Play("Forest_grouphunt_b_snipersolo");
@@ -98,6 +109,8 @@ public class LevelTests : SceneTest
             Assert.Equal(1, CountBetween(scene.lines, "wave cleared", IndexOf(scene.lines, "friend reached waypoint " + wp), IndexOf(scene.lines, "friend reached waypoint " + (wp + 1))));
         }
         AssertInOrder(scene.lines, "friend reached waypoint 7", "wave cleared", "banner: Level Completed");
+        // Stage 2, from waypoint 7, runs two waves
+        Assert.Equal(2, CountBetween(scene.lines, "wave cleared", IndexOf(scene.lines, "friend reached waypoint 7"), IndexOf(scene.lines, "banner: Level Completed")));
         Assert.Equal(12, PlayerPrefs.GetInt("ForestLevelsCompleted"));
     }
 
