@@ -135,8 +135,8 @@ public class City_7_sniperfriendhunt : LEVELCNTRL
                         waveTxt.text = "Wave 2";
                         waveObj.SetActive(true);
 
-                        // -1 tells the trickle branch below to spawn type 5 with the same extra
-                        // arguments as this stage.
+                        // -1 tells the trickle branch below to spawn type 5 in mode 2, as this
+                        // stage does.
                         enemyType = -1;
 
                         waveFinal = 0;
@@ -234,8 +234,8 @@ public class City_7_sniperfriendhunt : LEVELCNTRL
 
                         maxEnemies = 2;
 
-                        // -2 makes the trickle branch spawn type 7 with the same arguments as this
-                        // stage.
+                        // -2 makes the trickle branch spawn type 7 with the 666 argument, as
+                        // this stage does.
                         enemyType = -2;
 
 

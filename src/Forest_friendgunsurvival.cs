@@ -240,8 +240,8 @@ public class Forest_friendgunsurvival : LEVELCNTRL
 			StartCoroutine(GetSuitableLocs(startTime));
 			startTime = 0.5f;
 			
-			// The refill enemy copies the spawn arguments of the current stage, chosen by
-			// enemyType.
+			// The refill enemy copies the spawn arguments of stage 0 (enemyType -1) or
+			// stage 2 (-2).
 			if (enemyType == -1) {StartCoroutine(CreateEnemy(Random.Range(0,maxEnemyTypes), startTime, 1, -2.0f, 30.0f*30, 30));}
 			else if (enemyType == -2) {StartCoroutine(CreateEnemy(Random.Range(0,maxEnemyTypes), startTime, Random.Range(-1,2), -2.0f, 30.0f*30, 30));}
 			else {StartCoroutine(CreateEnemy(Random.Range(0,maxEnemyTypes), 0f, 0, 0.0f, 0.0f, 0));}

@@ -17,7 +17,6 @@ public class Forest_grouphunt_b_snipersolo : LEVELCNTRL
 		waveFinal = 2;
 		
 		getPlayerMult = 0.5f;
-		// getFriendMult is higher here than in the other levels.
 		getFriendMult = 3.0f;
 		
 		speedAdj = true;
@@ -204,8 +203,8 @@ public class Forest_grouphunt_b_snipersolo : LEVELCNTRL
 			GetSuitableLocs();
 			startTime = 0.5f;
 			
-			// Only the final wave, with enemyType -1, refills with the same spawn arguments as its
-			// wave; other stages refill with all-zero arguments.
+			// Only the final wave, with enemyType -1, refills with spread arguments like its
+			// wave's; other stages refill with all-zero arguments.
 			if (enemyType == -1) {StartCoroutine(CreateEnemy(Random.Range(0,maxEnemyTypes), startTime, Random.Range(-2,2), -0.5f, 40.0f*40, 0));}
 			else {StartCoroutine(CreateEnemy(Random.Range(0,maxEnemyTypes),  0f, 0, 0f, 0f, 0));}
 			
