@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Each level played by the example, as its job in JOBS.md says it works.
+/// Each level played by the example, from its start to its end or the time limit.
 /// </summary>
 public class LevelTests : SceneTest
 {
